@@ -1,0 +1,7 @@
+namespace IceEngine.Interfaces
+{
+	public interface INotificationHandler
+	{
+		void HandleNotification(int notification);
+	}
+}
