@@ -47,6 +47,10 @@ public class GameUI : BaseUI
 		        Transform trans = transform;
 		        // Found here because FixedUpdate writes the speed text every step.
 		        _speed = trans.FindChild("speed").GetComponent<UILabel>();
+		        _score = trans.FindChild("score").GetComponent<UILabel>();
+		        _distance = trans.FindChild("distance").GetComponent<UILabel>();
+		        _time = trans.FindChild("time").GetComponent<UILabel>();
+		        _scoreTimes = trans.FindChild("scoreTimes").GetComponent<UISpriteAnimation>();
 				initTrain ();
 		        if (btns == null)
 		        {
@@ -252,6 +256,15 @@ public class GameUI : BaseUI
 				}
 			}
 		
+			/// <summary>
+			/// The train speed, tweened by this name in Reset and StartGame.
+			/// </summary>
+			public float speed
+			{
+			    get { return SplineAnimatorCopy.speed; }
+			    set { SplineAnimatorCopy.speed = value; }
+			}
+
 			public void Reset(bool resetAll = true)
 			{
 				if(resetAll){
@@ -410,7 +423,7 @@ public class GameUI : BaseUI
 
 
 				/// <summary>
-				/// Cycles 1→2→3→4→1; Car0 is shown only at start and is not reached again.
+				/// Cycles 0→1→2→3→4→0.
 				/// </summary>
 				private void showTrainAsNum(){
 					if (isCar0) {
@@ -427,7 +440,7 @@ public class GameUI : BaseUI
 						isCar4 = true;
 					}else if (isCar4) {
 						otherTrainMiss();
-						isCar1 = true;
+						isCar0 = true;
 					}
 				}
 				

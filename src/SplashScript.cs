@@ -28,6 +28,7 @@ public class SplashScript : MonoBehaviour
 	void Start(){
 		Num = transform.Find ("Num");
 		num = Num.GetComponent<UILabel> ();
+		Sprite = transform.Find ("Sprite");
 		// The integer overload excludes the upper bound, giving 0 to 3; keep it equal to the array
 		// length.
 		bg.spriteName = arr [UnityEngine.Random.Range (0, 4)];
