@@ -45,7 +45,7 @@ public class SplashScript : MonoBehaviour
 	void FixedUpdate () {
 		// Grows by 50 per second of game time whatever the fixed step is, so the threshold of 80
 		// below is reached after 1.6 s.
-		this.loadTime += (float)Time.fixedDeltaTime * 50;
+		this.loadTime += Time.fixedDeltaTime * 50;
 		num.text = "Loading...";
 		if (!loaded && this.loadTime > 80) {
 			// Set before loading so later fixed steps never request the scene again.
@@ -60,7 +60,7 @@ public class SplashScript : MonoBehaviour
 			{	
 				UISprite widget = component[i];
 				// Fades in over the first 5 units (0.1 s); alpha reaches 1 exactly at 5.
-				widget.alpha = ((float)this.loadTime) / 5;
+				widget.alpha = this.loadTime / 5;
 			}
 		}
 		else
