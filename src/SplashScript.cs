@@ -29,9 +29,7 @@ public class SplashScript : MonoBehaviour
 		Num = transform.Find ("Num");
 		num = Num.GetComponent<UILabel> ();
 		Sprite = transform.Find ("Sprite");
-		// The integer overload excludes the upper bound, giving 0 to 3; keep it equal to the array
-		// length.
-		bg.spriteName = arr [UnityEngine.Random.Range (0, 4)];
+		bg.spriteName = arr [UnityEngine.Random.Range (0, arr.Length)];
 		Vector3 pos = new Vector3 (640f, -320f, 0);
 		UISprite tmp1 = Sprite.GetComponentInChildren<UISprite> ();
 		tmp1.transform.localPosition = pos;
