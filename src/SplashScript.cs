@@ -30,15 +30,12 @@ public class SplashScript : MonoBehaviour
 		num = Num.GetComponent<UILabel> ();
 		Sprite = transform.Find ("Sprite");
 		bg.spriteName = arr [UnityEngine.Random.Range (0, arr.Length)];
-		Vector3 pos = new Vector3 (640f, -320f, 0);
-		UISprite tmp1 = Sprite.GetComponentInChildren<UISprite> ();
-		tmp1.transform.localPosition = pos;
-		UISprite tmp2 = bg.GetComponent<UISprite> ();
-		tmp2.width = Screen.width;
-		tmp2.height = Screen.height;
-		UISprite tmp3 = Sprite.GetComponentInChildren<UISprite> ();
-		tmp3.width = Screen.width;
-		tmp3.height = Screen.height;
+		UISprite image = Sprite.GetComponentInChildren<UISprite> ();
+		image.transform.localPosition = new Vector3 (640f, -320f, 0);
+		bg.width = Screen.width;
+		bg.height = Screen.height;
+		image.width = Screen.width;
+		image.height = Screen.height;
 	}
 	void FixedUpdate () {
 		// Grows by 50 per second of game time whatever the fixed step is, so the threshold of 80
