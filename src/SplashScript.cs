@@ -48,22 +48,20 @@ public class SplashScript : MonoBehaviour
 			Application.LoadLevel(EntrySceneName);
 
 		}
-		UISprite[] component = Sprite.GetComponentsInChildren<UISprite>();
+		UISprite[] sprites = Sprite.GetComponentsInChildren<UISprite>();
 		if (this.loadTime <= 5)
 		{
-			for (int i = 0; i < component.Length; i++)
+			for (int i = 0; i < sprites.Length; i++)
 			{	
-				UISprite widget = component[i];
 				// Fades in over the first 5 units (0.1 s); alpha reaches 1 exactly at 5.
-				widget.alpha = this.loadTime / 5;
+				sprites[i].alpha = this.loadTime / 5;
 			}
 		}
 		else
 		{
-			for (int i = 0; i < component.Length; i++)
+			for (int i = 0; i < sprites.Length; i++)
 			{
-				UISprite widget = component[i];
-				widget.alpha = 1.0f;
+				sprites[i].alpha = 1.0f;
 			}
 		}
 	}
